@@ -720,7 +720,7 @@ public class main_menu : MonoBehaviour
 			{
 				PlayerPrefs.SetInt ("shield_"+i.ToString () ,0);
 			}
-			shield_count_array[ i ] = 1;
+			shield_count_array[ i ] = PlayerPrefs.GetInt ("shield_"+i.ToString ());
 		}
 	}
 
