@@ -759,12 +759,15 @@ public class main_menu : MonoBehaviour
 		}
 
 		// The interstitial is shown only when an object tagged ana_object exists; the banner is
-		// hidden on ads_obj at the same time.
+		// hidden on ads_obj at the same time, when Start found one.
 		GameObject ob = GameObject.FindGameObjectWithTag ("ana_object");
 		if (ob != null) 
 		{
 			ob.SendMessage("ShowInterstitial");
-			ads_obj.SendMessage("HideBanner");
+			if (ads_obj != null) 
+			{
+				ads_obj.SendMessage("HideBanner");
+			}
 		}
 		
 		Application.LoadLevel ("124");

@@ -205,6 +205,18 @@ public class menu_tests : IDisposable
 	}
 
 	[Fact]
+	public void play_in_the_store_loads_the_level_when_no_ads_obj_was_found ()
+	{
+		bonus_collected (1, 0);
+		menu_scene.build ();
+		GameObject.FindGameObjectWithTag ("ads_obj").tag = "Untagged";
+		run ("wait 0");
+		run (store_btn);
+		Assert.Contains ("log: ana_object: ShowInterstitial", run (play));
+		Assert.Equal ("124", Application.loadedLevel);
+	}
+
+	[Fact]
 	public void a_fresh_install_collects_day_1 ()
 	{
 		Assert.Contains ("label \"X 50\"", start ());
