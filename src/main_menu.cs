@@ -330,7 +330,7 @@ public class main_menu : MonoBehaviour
 		//setting screen
 		if (is_setting) 
 		{
-			GUI.DrawTexture(new Rect(0,0,1280,800), bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height), bg);
 			GUI.DrawTexture(settings_bgR, settings_bg);
 			
 			
@@ -385,7 +385,7 @@ public class main_menu : MonoBehaviour
 		//dailyBonus screen
 		if (is_daily_bonus) 
 		{
-			GUI.DrawTexture(new Rect(0,0,1280,800), bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height), bg);
 			GUI.DrawTexture(dailyBonus_bgR, dailyBonus_bg);
 			GUI.DrawTexture(titleDB_R, titleDB);
 			GUI.DrawTexture(collect_pressR, collect_btnPress);
@@ -550,7 +550,7 @@ public class main_menu : MonoBehaviour
 
 		if (is_mission_selection) 
 		{
-			GUI.DrawTexture(new Rect (0, 0,1280,800), mission_selection_bg);
+			GUI.DrawTexture(new Rect (0, 0,native_width,native_height), mission_selection_bg);
 			GUI.DrawTexture (mission_selection_labelR, mission_selection_label);
 
 			for (int i = 0; i < mission_selection_btnR.Length; i++) 
@@ -586,7 +586,7 @@ public class main_menu : MonoBehaviour
 
 		if (is_level_selection) 
 		{		
-			GUI.DrawTexture(new Rect (0, 0,1280,800), level_selection_bg);
+			GUI.DrawTexture(new Rect (0, 0,native_width,native_height), level_selection_bg);
 			GUI.DrawTexture (level_selection_titleR, level_selection_title);
 			
 			// Level numbers are 1-based and each mission holds 20 of them, so mission 2 covers
@@ -631,7 +631,7 @@ public class main_menu : MonoBehaviour
 		
 		if (is_shield_selection)
 		{
-			GUI.DrawTexture(new Rect (0, 0,1280,800), bg);
+			GUI.DrawTexture(new Rect (0, 0,native_width,native_height), bg);
 			for (int i = 0; i < shield_count_array.Length ; i++)
 			{
 				if(GUI.Button(shield_btnR[i],string.Empty, shield_btn [i]))
@@ -673,7 +673,7 @@ public class main_menu : MonoBehaviour
 
 		if (is_store_prompt) 
 		{
-			GUI.DrawTexture(new Rect (0, 0,1280,800), bg);
+			GUI.DrawTexture(new Rect (0, 0,native_width,native_height), bg);
 			GUI.DrawTexture(store_prompt_bgR,store_propmt_bg);
 
 			// Either answer returns to mission selection; only "yes" also opens the store.
