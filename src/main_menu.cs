@@ -148,7 +148,7 @@ public class main_menu : MonoBehaviour
 		// used.
 		if(share_script == null)
 		{
-			share_script = ((Share)FindObjectOfType(typeof(Share))).GetComponent<Share>();
+			share_script = (Share)FindObjectOfType(typeof(Share));
 		}
 		// Only the first instance becomes Instance; a later copy keeps running but is not
 		// reachable through Instance.
