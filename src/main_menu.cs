@@ -703,8 +703,7 @@ public class main_menu : MonoBehaviour
 		{
 			ads_obj.SendMessage ("HideBanner");
 		}
-		AsyncOperation async = Application.LoadLevelAsync ("1");	
-		yield return async;
+		yield return Application.LoadLevelAsync ("1");
 	}
 
 	/// <summary>
